@@ -27,9 +27,9 @@ public class WheelPos : MonoBehaviour {
 		if(W.GetGroundHit(out Wh)){
 
 			if(	Wh.collider.gameObject.tag == "PenaltyArea"){
-				transform.parent.parent.parent.parent.parent.GetComponent<TrackControls>().WheelStats[transform.GetSiblingIndex()] = true;
+				transform.parent.parent.parent.parent.parent.GetComponent<TrackControls>().WheelStats[transform.parent.GetSiblingIndex()] = true;
 			}else{
-				transform.parent.parent.parent.parent.parent.GetComponent<TrackControls>().WheelStats[transform.GetSiblingIndex()] = false;
+				transform.parent.parent.parent.parent.parent.GetComponent<TrackControls>().WheelStats[transform.parent.GetSiblingIndex()] = false;
 			}
 
 
