@@ -8,10 +8,10 @@ using UnityEngine.UI;
 
 namespace UnityEngine {
     public static class Engine {
-        public const float Step = 1f / 64f; //fixed time of one frame
-        public static List<GameObject> Objects = new List<GameObject>();
-        public static string ActiveScene;
-        public static Selectable Selected; //set by Select(), pressed at the end of that frame
+        const float Step = 1f / 64f; //fixed time of one frame
+        internal static List<GameObject> Objects = new List<GameObject>();
+        internal static string ActiveScene;
+        internal static Selectable Selected; //set by Select(), pressed at the end of that frame
         public static bool QuitCalled;
         static Action<string> buildScene;
         static string pendingScene;
@@ -35,7 +35,7 @@ namespace UnityEngine {
         }
 
         //As Unity loads a scene: in the next frame
-        public static void Load(string scene) {
+        internal static void Load(string scene) {
             pendingScene = scene;
         }
 

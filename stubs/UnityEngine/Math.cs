@@ -66,7 +66,7 @@ namespace UnityEngine {
             return AngleAxis(y, Vector3.up) * AngleAxis(x, new Vector3(1f, 0f, 0f)) * AngleAxis(z, new Vector3(0f, 0f, 1f));
         }
 
-        public static Quaternion AngleAxis(float angle, Vector3 axis) {
+        static Quaternion AngleAxis(float angle, Vector3 axis) {
             float half = angle * MathF.PI / 360f;
             Vector3 v = axis * MathF.Sin(half);
             return new Quaternion(v.x, v.y, v.z, MathF.Cos(half));
