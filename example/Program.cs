@@ -89,9 +89,9 @@ public static class Game {
         }
         if (con != null) {
             GameObject car = con.Cars.FirstOrDefault(c => c.activeInHierarchy);
-            shown += " car " + car?.name + " paint " + car?.GetComponent<Renderer>().materials[1].name;
+            shown += " car " + car.name + " paint " + car.GetComponent<Renderer>().materials[1].name;
         }
-        if (track != null && track.CarObj != null) {
+        if (track != null) {
             Transform gauges = track.GaugesObj.transform;
             Slider rpm = gauges.GetChild(1).GetChild(0).GetComponent<Slider>();
             Material[] sign = GameObject.Find("PointsSign").GetComponent<Renderer>().materials;
